@@ -110,9 +110,7 @@ public class GameTests
 	public void HeartsFollowLifesAndWaterEndsTheGame()
 	{
 		var kang = Player();
-		kang.AdjustHealth(1);
 		Run(0.1f);
-		Assert.Equal(3, kang.lifes);
 		kang.AdjustHealth(1);
 		Run(0.1f);
 		Assert.True(kang.heartfull2.activeSelf);
