@@ -7,7 +7,6 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-// The menu comes first in the scene, so a game over's stopped time is what the frame ends with.
 var ui = new GameObject("MainUI").AddComponent<MainUI>();
 ui.pausePanel = new GameObject("PausePanel");
 

@@ -47,10 +47,12 @@ public class MainUI : MonoBehaviour {
 						}
 					}
 				}
-				// This runs on every frame that is not paused, which hides the panel and restores
-				// normal time.
-				pausePanel.SetActive(false);
-				Time.timeScale = 1;
+				// Only on resuming, so a game over's stopped time is not restarted.
+				if(pausePanel.activeSelf)
+				{
+					pausePanel.SetActive(false);
+					Time.timeScale = 1;
+				}
 			}
 
 		}

@@ -171,12 +171,12 @@ public class PlayerMovement : MonoBehaviour {
 			heartfull2.SetActive(false);
 			heartfull3.SetActive(false);
 		}
-		else if(lifes == 0)
+		else if(lifes <= 0)
 		{
 			heartfull1.SetActive(false);
 			heartfull2.SetActive(false);
 			heartfull3.SetActive(false);
-			// Game over only triggers at exactly 0. Freezing time stops movement, but Update keeps
+			// Game over triggers at 0 or below. Freezing time stops movement, but Update keeps
 			// running.
 			Time.timeScale = 0;
 			gameOverPanel.SetActive(true);

@@ -110,6 +110,9 @@ public class GameTests
 	public void HeartsFollowLifesAndWaterEndsTheGame()
 	{
 		var kang = Player();
+		var ui = new GameObject("MainUI").AddComponent<MainUI>(); // updates after the player
+		ui.pausePanel = new GameObject("PausePanel");
+		ui.LoadScene(1);
 		Run(0.1f);
 		kang.AdjustHealth(1);
 		Run(0.1f);
@@ -128,7 +131,9 @@ public class GameTests
 		Run(0.1f);
 		Assert.False(kang.heartfull1.activeSelf);
 		Assert.True(kang.gameOverPanel.activeSelf);
+		Run(1, KeyCode.W);
 		Assert.Equal(0, Time.timeScale);
+		Assert.Equal(0, kang.transform.position.z);
 	}
 
 	[Fact]
@@ -145,9 +150,11 @@ public class GameTests
 		sideways.transform.Rotate(new Vector3(0, 90, 0));
 		Run(1.8f);
 		Assert.Equal(2, kang.lifes);
+		kang.AdjustHealth(1);
 		Run(0.3f);
-		Assert.Equal(0, kang.lifes);
+		Assert.Equal(-1, kang.lifes);
 		Assert.Equal("Bite", sideways.animation.clip);
+		Assert.True(kang.gameOverPanel.activeSelf);
 	}
 
 	[Fact]
