@@ -28,8 +28,8 @@ public class EnemyHealth : MonoBehaviour
 		{
 			respawnPoint = enemy.transform.parent;
 
-			EnemyRespawn cs2 = (EnemyRespawn)respawnPoint.GetComponent("EnemyRespawn");
-			cs2.CreateNewEnemy();
+			EnemyRespawn enemyRespawn = (EnemyRespawn)respawnPoint.GetComponent("EnemyRespawn");
+			enemyRespawn.CreateNewEnemy();
 
 			Destroy(gameObject);
 		}

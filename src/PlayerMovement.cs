@@ -204,9 +204,9 @@ public class PlayerMovement : MonoBehaviour {
 		}
 	}
 	
-	public void AdjustHealth(int d) //Funció per ajustar la salut del player mitjançant el numero que introdueix
+	public void AdjustHealth(int damage) //Funció per ajustar la salut del player mitjançant el numero que introdueix
 	{
-		lifes = lifes - d;
+		lifes = lifes - damage;
 	}
 	
 	public void AddCollectable() //Afegir collectable al comptador
